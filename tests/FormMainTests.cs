@@ -11,15 +11,17 @@ public class FormMainTests
 {
     private static readonly string IniPath = Path.ChangeExtension(typeof(FormMain).Assembly.Location, "ini");
 
-    private static T Get<T>(FormMain form, string field)
+    internal static T Get<T>(FormMain form, string field)
     {
         return (T)typeof(FormMain).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
     }
 
-    private static FormMain Shown()
+    /// <summary>A shown form (Load has run) with the files on its list.</summary>
+    internal static FormMain Shown(params string[] files)
     {
         FormMain form = new FormMain();
         form.Show();
+        Get<ListBox>(form, "listBox1").Items.AddRange(files);
         return form;
     }
 
