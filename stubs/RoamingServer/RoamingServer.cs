@@ -86,18 +86,19 @@ public class RoamingServer
     private string Answer(string request, ref StringBuilder file)
     {
         string command = Api.StrExtract(request, "<CMD>", "</CMD>");
+        bool append = command.StartsWith(AppendCommand, StringComparison.Ordinal);
         Console.WriteLine("{0} {1}: {2} ({3} characters received)", Api.StrExtract(request, "<M_APPL>", "</M_APPL>"),
-            Api.StrExtract(request, "<NOM_UTIL>", "</NOM_UTIL>"), command.StartsWith(AppendCommand) ? AppendCommand : command, request.Length);
+            Api.StrExtract(request, "<NOM_UTIL>", "</NOM_UTIL>"), append ? AppendCommand : command, request.Length);
         if (command == NewFileCommand)
         {
             file = new StringBuilder();
             return "OK";
         }
-        if (!command.StartsWith(AppendCommand) && command != EndCommand)
+        if (!append && command != EndCommand)
             return "Unknown command";
         if (file == null)
             return "<ERR>No file started</ERR>";
-        if (command != EndCommand)
+        if (append)
         {
             file.Append(command.Substring(AppendCommand.Length));
             return "OK";
