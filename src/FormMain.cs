@@ -165,9 +165,12 @@ namespace MercatorFileRoamingClient
                         Dialogs.Stop("<ERR>IP address is invalid !</ERR>");
                         return;
                     }
+                    if (port.Value < IPEndPoint.MinPort || port.Value > IPEndPoint.MaxPort)
+                    {
+                        Dialogs.Stop("<ERR>Port is invalid !</ERR>");
+                        return;
+                    }
 
-                    // Port comes straight from the input; an out-of-range value makes IPEndPoint
-                    // throw here, before the try block.
                     IPEndPoint serverEndpoint = new IPEndPoint(serverIp, port.Value);
 
                     // create socket
@@ -179,6 +182,7 @@ namespace MercatorFileRoamingClient
                     }
                     catch(Exception ex)
                     {
+                        roamingSender.Close();
                         Dialogs.Stop(ex.Message);
                         return;
                     }
@@ -219,10 +223,11 @@ namespace MercatorFileRoamingClient
                                 return;
                             zipFileContent = zipFileContent.Substring(900);
                         }
-                        // Lets the form repaint the progress bar during the blocking upload; it
-                        // also lets clicks run, so a second Send could start while this one is
-                        // still looping.
+                        // Lets the form repaint the progress bar during the blocking upload; Send is
+                        // disabled meanwhile, so a click can't start a second upload on this socket.
+                        buttonSend.Enabled = false;
                         Application.DoEvents();
+                        buttonSend.Enabled = true;
                     }
 
                     // Tell the server the end of upload 
@@ -237,6 +242,7 @@ namespace MercatorFileRoamingClient
                     // Only reached when every command succeeded; the list is cleared only then, so
                     // a failed send keeps the files for retry.
                     roamingSender.Disconnect(false);
+                    roamingSender.Close();
                     roamingSender = null;
 
                     listBox1.Items.Clear();
@@ -246,7 +252,7 @@ namespace MercatorFileRoamingClient
 
         /// <summary>
         /// Sends one tagged request wrapping the command and returns false after showing any error;
-        /// the socket is disconnected on every failure path.
+        /// the socket is disconnected and closed on every failure path.
         /// </summary>
         private bool do_roaming_command(string command)
         {
@@ -283,6 +289,7 @@ namespace MercatorFileRoamingClient
                 if (answerError != "")
                 {
                     roamingSender.Disconnect(false);
+                    roamingSender.Close();
                     progressBarX1.Value = 0;
                     progressBarX1.TextVisible = false;
                     progressBarX1.Text = "";
@@ -293,6 +300,7 @@ namespace MercatorFileRoamingClient
             catch (Exception ex)
             {
                 roamingSender.Disconnect(false);
+                roamingSender.Close();
                 progressBarX1.Value = 0;
                 progressBarX1.TextVisible = false;
                 progressBarX1.Text = "";
@@ -303,6 +311,7 @@ namespace MercatorFileRoamingClient
             if (reponse == "Unknown command")
             {
                 roamingSender.Disconnect(false);
+                roamingSender.Close();
                 roamingSender = null;
                 progressBarX1.Value = 0;
                 progressBarX1.TextVisible = false;

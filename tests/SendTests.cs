@@ -73,12 +73,15 @@ public class SendTests
 
         using (FormMain form = Shown(Path.Combine(folder, "noise.bin"), Path.Combine(folder, "note.txt")))
         {
+            // Send pressed again while the chunks go out: the upload must carry on alone.
+            form.BeginInvoke((Action)Get<Button>(form, "buttonSend").PerformClick);
             Assert.Null(Send(form, "127.0.0.1", server.Port));
             Assert.Empty(Get<ListBox>(form, "listBox1").Items);
             Assert.Equal(0, Get<ProgressBar>(form, "progressBarX1").Value);
         }
         Assert.Equal(noise, File.ReadAllBytes(Path.Combine(folder, "out", "noise.bin")));
         Assert.Equal("roaming", File.ReadAllText(Path.Combine(folder, "out", "note.txt")));
+        Assert.Single(Directory.GetFiles(Path.Combine(folder, "out"), "*.zip"));
     }
 
     [Fact]
@@ -94,6 +97,7 @@ public class SendTests
         using (FormMain form = Shown(file))
         {
             Assert.Equal("IP address is invalid !", Send(form, "not an address", closedPort));
+            Assert.Equal("Port is invalid !", Send(form, "127.0.0.1", 70000));
             Assert.Contains("refused", Send(form, "127.0.0.1", closedPort));
             Assert.Equal("not allowed", Send(form, "127.0.0.1", Answering("<ERR>not allowed</ERR>")));
             Assert.Equal("Unknown command !", Send(form, "127.0.0.1", Answering("Unknown command")));

@@ -8,6 +8,7 @@ using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using MercatorApi;
 
 public class RoamingServer
@@ -44,22 +45,26 @@ public class RoamingServer
         listener.Start();
     }
 
-    /// <summary>Serves each connection in turn, until its client disconnects.</summary>
+    /// <summary>Serves each connection on its own thread, until its client disconnects.</summary>
     public void Run()
     {
         while (true)
         {
-            using (TcpClient client = listener.AcceptTcpClient())
+            TcpClient client = listener.AcceptTcpClient();
+            new Thread(() =>
             {
-                try
+                using (client)
                 {
-                    Serve(client.GetStream());
+                    try
+                    {
+                        Serve(client.GetStream());
+                    }
+                    catch (IOException ex)
+                    {
+                        Console.WriteLine("Connection lost: " + ex.Message);
+                    }
                 }
-                catch (IOException ex)
-                {
-                    Console.WriteLine("Connection lost: " + ex.Message);
-                }
-            }
+            }) { IsBackground = true }.Start();
         }
     }
 
