@@ -69,9 +69,9 @@ namespace MercatorFileRoamingClient
             }
             ini = new IniFile(IniPath);
             ipAddress.Value = ini.IniReadValue("MercatorFileRoamingClient", "LastHost");
-            int tmpNum = 0;
-            int.TryParse(ini.IniReadValue("MercatorFileRoamingClient", "LastPort"), out tmpNum);
-            port.Value = tmpNum;
+            int lastPort = 0;
+            int.TryParse(ini.IniReadValue("MercatorFileRoamingClient", "LastPort"), out lastPort);
+            port.Value = lastPort;
             port.Increment = 1;
             int lastHeight = 0;
             int.TryParse(ini.IniReadValue("MercatorFileRoamingClient", "LastHeight"), out lastHeight);
