@@ -137,7 +137,7 @@ namespace MercatorFileRoamingClient
             }
         }
 
-        private void buttonSend_Click(object _sender, EventArgs e)
+        private void buttonSend_Click(object sender, EventArgs e)
         {
             if (listBox1.Items.Count != 0)
             {
